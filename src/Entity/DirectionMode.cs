@@ -1,0 +1,9 @@
+namespace DormeLix.Presenter.Entity
+{
+    public enum DirectionMode
+    {
+        Normal,
+        Landscape,
+        Portrait
+    }
+}

@@ -1,0 +1,10 @@
+namespace DormeLix.Presenter.Entity
+{
+    public enum FrameSizeCalcMode
+    {
+        Rounding,
+        RoundUp,
+        RoundDown,
+        Standard
+    }
+}

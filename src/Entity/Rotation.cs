@@ -1,0 +1,10 @@
+namespace DormeLix.Presenter.Entity
+{
+    public enum Rotation
+    {
+        Rotation0,
+        Rotation90,
+        Rotation180,
+        Rotation270
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DormeLix.Presenter.Interface
+{
+    public interface IMessageDisplayer
+    {
+        void Console(string message, params object[] args);
+    }
+}

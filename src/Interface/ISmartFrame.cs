@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using DormeLix.Presenter.Entity;
+
+namespace DormeLix.Presenter.Interface
+{
+    public interface ISmartFrame
+    {
+        SortedList<decimal, int> SmartInsertFrame(FrameReadProgress onFrameReadProgress);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace DormeLix.Presenter.Interface
+{
+    public interface IUserInteraction : IDisposable
+    {
+        void SwitchToACAD();
+    }
+}
