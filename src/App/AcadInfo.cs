@@ -1,4 +1,4 @@
-using FrameworkPatch.Delegates;
+using System;
 
 namespace DormeLix.Presenter.App
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
-using RALRITIA.Common;
-using RALRITIA.Connection.SoftwareCenter;
+using NB.Common;
+using NB.Connection.SoftwareCenter;
 using DormeLix.Presenter.App;
 
 
