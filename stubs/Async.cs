@@ -41,7 +41,6 @@ namespace NB.Async
                     }
                 }
             });
-            thread.IsBackground = true;
             thread.Start();
         }
 
