@@ -38,9 +38,10 @@ namespace DormeLix.Presenter.Entity
         public void ReadFromFile()
         {
             Clear();
-            if (File.Exists(FileName))
+            var fileName = FileName;
+            if (File.Exists(fileName))
             {
-                AddRange(JsonConvert.DeserializeObject<List<Frame>>(File.ReadAllText(FileName)));
+                AddRange(JsonConvert.DeserializeObject<List<Frame>>(File.ReadAllText(fileName)));
                 return;
             }
 
