@@ -135,6 +135,13 @@ namespace DormeLix.Presenter.Tests
             };
 
             Assert.Equal("ABC", TextDataHelper.ConvertToOneString(texts, rotation));
+
+            var readBack = new[]
+            {
+                new TextData { Text = "B", Position = rotated(50, 100) },
+                new TextData { Text = "A", Position = rotated(0, 100) },
+            };
+            Assert.Equal("AB", TextDataHelper.ConvertToOneString(readBack, rotation));
         }
 
         [Fact]

@@ -8,6 +8,7 @@ using DormeLix.Presenter.App;
 using DormeLix.Presenter.Entity;
 using NB.Connection;
 using NB.Connection.SoftwareCenter;
+using Newtonsoft.Json;
 using RALRITIA.UI.Analytics;
 using Xunit;
 
@@ -71,7 +72,8 @@ namespace DormeLix.Presenter.Tests
             Assert.True(manager.UpgradeSilent);
             Assert.True(File.Exists(UserHelper.UserPhotoFileName));
             Assert.True(File.Exists(Path.Combine(DataFolder, "alice", "Frames.json")));
-            Assert.Contains("\"CurrentToken\":\"alice\"", SavedAppInfo());
+            Assert.DoesNotContain("alice-refresh", SavedAppInfo());
+            Assert.Equal("alice-refresh", JsonConvert.DeserializeObject<AppInfo>(SavedAppInfo()).UserInfo.RefreshToken);
         }
 
         [Fact]

@@ -78,9 +78,9 @@ namespace DormeLix.Presenter.App
         {
             if (!StringHelper.IsNullOrWhiteSpace(AppHelper.AppInfo.UserInfo.User.userPhoto))
             {
+                var tempFile = Path.Combine(PathHelper.TempDownloadPath, $"{Guid.NewGuid()}.png");
                 try
                 {
-                    var tempFile = Path.Combine(PathHelper.TempDownloadPath, $"{Guid.NewGuid()}.png");
                     using (System.Net.WebClient wc = new System.Net.WebClient())
                     {
                         wc.DownloadFile(AppHelper.AppInfo.UserInfo.User.userPhoto, tempFile);
@@ -96,6 +96,10 @@ namespace DormeLix.Presenter.App
                 catch (Exception ex)
                 {
                     NB.Common.Logger.Default.ErrorFormat("下载用户头像失败，路径：{0}，错误：{1}", AppHelper.AppInfo.UserInfo.User.userPhoto, ex);
+                }
+                finally
+                {
+                    File.Delete(tempFile);
                 }
             }
 

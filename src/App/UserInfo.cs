@@ -9,8 +9,10 @@ namespace DormeLix.Presenter.App
     {
         public NB.Connection.User User { get; set; }
 
+        [JsonConverter(typeof(ProtectedTokenConverter))]
         public string CurrentToken { get; set; }
 
+        [JsonConverter(typeof(ProtectedTokenConverter))]
         public string RefreshToken { get; set; }
     }
 }

@@ -63,7 +63,7 @@ namespace DormeLix.Presenter.Entity
             for (int i = 1; i < sortTexts.Length; i++)
             {
                 var np = sortTexts[i].Position.Y + (sortTexts[i].Height.HasValue ? sortTexts[i].Height.Value : 0);
-                if (np > lp - lh + 2)//在同一行
+                if (np > lp - lh + 2 || np == lp)//在同一行
                 {
                     if (!resultTexts[lp].ContainsKey(sortTexts[i].Position.X))
                     {
