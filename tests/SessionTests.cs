@@ -9,7 +9,6 @@ using DormeLix.Presenter.Entity;
 using NB.Connection;
 using NB.Connection.SoftwareCenter;
 using Newtonsoft.Json;
-using RALRITIA.UI.Analytics;
 using Xunit;
 
 namespace DormeLix.Presenter.Tests

@@ -3,7 +3,6 @@ using System;
 using DormeLix.Presenter.App;
 using DormeLix.Presenter.Entity;
 using NB.Connection;
-using RALRITIA.UI.Analytics;
 
 namespace DormeLix.Presenter.Example
 {

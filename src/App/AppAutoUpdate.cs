@@ -2,10 +2,9 @@ using System;
 using System.Threading;
 using NB.Common;
 using NB.Connection.SoftwareCenter;
-using DormeLix.Presenter.App;
 
 
-namespace RALRITIA.UI.Analytics
+namespace DormeLix.Presenter.App
 {
     public class AppAutoUpdate
     {
