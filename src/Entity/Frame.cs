@@ -261,8 +261,8 @@ namespace DormeLix.Presenter.Entity {
             }
             else
             {
-                var gbs = gys((int)frameExtent, 8);
-                sideSize = $"{System.Enum.GetName(typeof(FrameSize), (int)frameSize)}+{(int)frameExtent / gbs}/{8 / gbs}";
+                var divisor = GreatestCommonDivisor((int)frameExtent, 8);
+                sideSize = $"{System.Enum.GetName(typeof(FrameSize), (int)frameSize)}+{(int)frameExtent / divisor}/{8 / divisor}";
             }
             return sideSize;
         }
@@ -282,7 +282,7 @@ namespace DormeLix.Presenter.Entity {
             return sideSize;
         }
 
-        private int gys(int m, int n)
+        private int GreatestCommonDivisor(int m, int n)
         {
             var min = m;
             var max = n;
