@@ -105,7 +105,7 @@ namespace DormeLix.Presenter.Entity {
             }
         }
         [JsonIgnore]
-        public bool IsStandard { get { return (int)Size < 999; } }
+        public bool IsStandard { get { return Size < FrameSize.Custom; } }
         [JsonIgnore]
         public Size Measurement {
             get
@@ -253,16 +253,16 @@ namespace DormeLix.Presenter.Entity {
             var sideSize = string.Empty;
             if (multi == 0)
             {
-                sideSize = System.Enum.GetName(typeof(FrameSize), (int)frameSize);
+                sideSize = System.Enum.GetName(typeof(FrameSize), frameSize);
             }
             else if (frameExtent == FrameExtent.Eight)
             {
-                sideSize = $"{System.Enum.GetName(typeof(FrameSize), (int)frameSize)}+1";
+                sideSize = $"{System.Enum.GetName(typeof(FrameSize), frameSize)}+1";
             }
             else
             {
                 var divisor = GreatestCommonDivisor((int)frameExtent, 8);
-                sideSize = $"{System.Enum.GetName(typeof(FrameSize), (int)frameSize)}+{(int)frameExtent / divisor}/{8 / divisor}";
+                sideSize = $"{System.Enum.GetName(typeof(FrameSize), frameSize)}+{(int)frameExtent / divisor}/{8 / divisor}";
             }
             return sideSize;
         }
@@ -273,11 +273,11 @@ namespace DormeLix.Presenter.Entity {
             var sideSize = string.Empty;
             if (multi == 0)
             {
-                sideSize = System.Enum.GetName(typeof(FrameSize), (int)frameSize);
+                sideSize = System.Enum.GetName(typeof(FrameSize), frameSize);
             }
             else
             {
-                sideSize = $"{System.Enum.GetName(typeof(FrameSize), (int)frameSize)}+{multi}";
+                sideSize = $"{System.Enum.GetName(typeof(FrameSize), frameSize)}+{multi}";
             }
             return sideSize;
         }
@@ -444,11 +444,11 @@ namespace DormeLix.Presenter.Entity {
                 switch (calcMode)
                 {
                     case FrameSizeCalcMode.Rounding:
-                        width = (int)((float)baseSize.Width * (1 + (int)extent / 8f) + 0.5f);
+                        width = (int)(baseSize.Width * (1 + (int)extent / 8f) + 0.5f);
                         height = baseSize.Height;
                         break;
                     case FrameSizeCalcMode.RoundDown:
-                        width = Convert.ToInt32(Math.Floor((float)baseSize.Width * (1 + (int)extent / 8f)));
+                        width = Convert.ToInt32(Math.Floor(baseSize.Width * (1 + (int)extent / 8f)));
                         height = baseSize.Height;
                         break;
                     case FrameSizeCalcMode.Standard:
@@ -461,12 +461,12 @@ namespace DormeLix.Presenter.Entity {
                         }
                         else
                         {
-                            width = Convert.ToInt32(Math.Ceiling((float)baseSize.Width * (1 + (int)extent / 8f)));
+                            width = Convert.ToInt32(Math.Ceiling(baseSize.Width * (1 + (int)extent / 8f)));
                             height = baseSize.Height;
                         }
                         break;
                     default:
-                        width = Convert.ToInt32(Math.Ceiling((float)baseSize.Width * (1 + (int)extent / 8f)));
+                        width = Convert.ToInt32(Math.Ceiling(baseSize.Width * (1 + (int)extent / 8f)));
                         height = baseSize.Height;
                         break;
                 }
