@@ -52,7 +52,7 @@ namespace DormeLix.Presenter.App
             }
             catch (Exception ex)
             {
-                Logger.Default.Error(string.Format("{0}", "AutoUpgrade"), ex);
+                Logger.Default.Error("AutoUpgrade", ex);
             }
             return false;
         }
