@@ -11,7 +11,7 @@ namespace DormeLix.Presenter.Entity
         {
             var tempTexts = RotateBack(texts,rotation);
 
-            var texts1 = new List<TextData>();
+            var distinctTexts = new List<TextData>();
             foreach (var text in tempTexts)
             {
                 //是否和已经加入的重复
@@ -20,7 +20,7 @@ namespace DormeLix.Presenter.Entity
                     continue;
                 }
 
-                var existIndex=texts1.FindIndex(p => 
+                var existIndex=distinctTexts.FindIndex(p => 
                        p.Text == text.Text 
                        && Math.Abs(p.Position.X - text.Position.X) < 1 
                        && Math.Abs(p.Position.Y - text.Position.Y) < 1
@@ -34,11 +34,10 @@ namespace DormeLix.Presenter.Entity
                 {
                     continue;
                 }
-                texts1.Add(text);
+                distinctTexts.Add(text);
             }
 
-            var lineTexts = LineTexts(texts1);
-            return lineTexts;
+            return LineTexts(distinctTexts);
         }
 
         private static string LineTexts(IEnumerable<TextData> texts)
@@ -145,14 +144,13 @@ namespace DormeLix.Presenter.Entity
                         break;
                 }
 
-                TextData t = new TextData               {
+                newTexts.Add(new TextData
+                {
                     Text = text.Text,
                     Position = pt,
                     Height=text.Height,
                     Width=text.Width,
-                };
-
-                newTexts.Add(t);
+                });
             }
 
             return newTexts;
